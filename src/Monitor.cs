@@ -161,6 +161,7 @@ namespace LorveVia
             {
                 // 创建一个 ManagementObjectSearcher 对象，用于查询 Win32_PhysicalMemory 类
                 ManagementObjectSearcher searcher2 = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMemory");
+                ulong memoryTotal = 0;
 
                 // 执行查询
                 foreach (ManagementObject mo in searcher2.Get())
@@ -171,9 +172,10 @@ namespace LorveVia
                     // 获取运行内存频率（单位：MHz）
                     System.Console.WriteLine("运行内存总频率: " + mo["Speed"] + " MHz");
 
-                    // The loop runs once per memory module, so this holds the last module's
-                    // capacity in bytes as a string, not the sum across modules.
-                    SetOrGet_Memory_Total = mo["Capacity"].ToString();
+                    // The loop runs once per memory module, so this holds the sum of the modules'
+                    // capacities in bytes, as a string.
+                    memoryTotal += Convert.ToUInt64(mo["Capacity"]);
+                    SetOrGet_Memory_Total = memoryTotal.ToString();
                 }
             }
             catch (ManagementException e)
@@ -383,8 +385,7 @@ namespace LorveVia
                     //3/4
                     bool isGetControllerInfoOk = false;
                     // This WMI query runs only when no motherboard temperature came from the
-                    // sensor library. Every thermal zone that has a reading overwrites the value,
-                    // so the zone listed last is the one kept.
+                    // sensor library. The first thermal zone that has a reading is the one kept.
                     foreach (ManagementObject queryObj in searcher2.Get())
                     {
                         if (queryObj["CurrentTemperature"] != null)
@@ -396,6 +397,7 @@ namespace LorveVia
                                 float currentTemperatureCelsius = Convert.ToInt32(queryObj["CurrentTemperature"]) / 10.0f - 273.15f;
 
                                 SetOrGet_Motherboard_Temperature = currentTemperatureCelsius;
+                                isGetControllerInfoOk = true;
                             }
                         }
 
@@ -421,7 +423,7 @@ namespace LorveVia
             // Cleared so that the fallback at the end of this method sees 0 when this GPU reports
             // no core temperature.
             SetOrGet_Gpu_Temperature = 0;
-            SetOrGet_Cpu_Fan_MaX = 0;
+            SetOrGet_Gpu_Fan_Max = 0;
             foreach (ISensor subSensor in hardware.Sensors)
             {
                 Console.WriteLine($"Get Computer info *Gpu, Name:{subSensor.Name}, SensorType:{subSensor.SensorType}, Value:{subSensor.Value}");
@@ -1396,7 +1398,7 @@ namespace LorveVia
             var report = hardware.GetReport();
             foreach (var sensor in hardware.Sensors)
             {
-                if (sensor.Name.Equals("GPU Core"))
+                if (sensor.Name.Equals("GPU Core") && sensor.SensorType == SensorType.Temperature)
                 {
                     GpuTemperature = (int)sensor.Value.Value;
                 }
