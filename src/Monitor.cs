@@ -339,12 +339,14 @@ namespace LorveVia
                 if (SetOrGet_Gpu_CoreLoad == 0)
                 {
                     // 1/12给过来了 ------- 显卡负载
-                    float gpuUsage = GetGPUUsage(Monitor.GetGPUCounters());
+                    List<PerformanceCounter> gpuCounters = Monitor.GetGPUCounters();
+                    float gpuUsage = GetGPUUsage(gpuCounters);
+                    gpuCounters.ForEach(x => x.Dispose());
                     SetOrGet_Gpu_CoreLoad = gpuUsage;
 
                 }
             }
-            catch (ManagementException e)
+            catch (Exception e) when (e is ManagementException || e is InvalidOperationException)
             {
                 Console.WriteLine("WMI操作01失败: {0}", e.Message);
             }
@@ -516,7 +518,10 @@ namespace LorveVia
                             //2/4
                             case SensorType.Temperature:
                                 // 备选温度 - 环绕vr引擎热能设备
-                                SetOrGet_Gpu_Temperature = (float)subSensor.Value;
+                                if (SetOrGet_Gpu_Temperature == 0)
+                                {
+                                    SetOrGet_Gpu_Temperature = (float)subSensor.Value;
+                                }
                                 break; 
                         }
                         break;
@@ -1033,7 +1038,7 @@ namespace LorveVia
                                 break;
                         }
                         break;
-                    case "CCDl (Tdie)":
+                    case "CCD1 (Tdie)":
                         switch (subSensor.SensorType)
                         {
                             // --   --目前是确认的，这里方向就应该是对的

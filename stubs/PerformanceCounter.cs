@@ -29,6 +29,9 @@ namespace System.Diagnostics
             return Lookup(categoryName, instanceName, CounterName).GetSingle();
         }
 
+        /// <summary>A stand-in counter holds no handle, so there is nothing to release.</summary>
+        public void Dispose() { }
+
         /// <summary>An unknown category, instance or counter throws, as Windows does.</summary>
         internal static JsonElement Lookup(params string[] names)
         {

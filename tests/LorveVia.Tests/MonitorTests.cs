@@ -30,8 +30,8 @@ namespace LorveVia.Tests
             return Hardware("Motherboard", "Test Board", new object[0], new[] { Hardware("SuperIO", "Test SuperIO", superIoSensors) });
         }
 
-        /// <summary>Two 8 GiB modules, the Memory and GPU Engine counters, and the thermal zones when given.</summary>
-        private static void WriteMachine(object[] hardware, object[] thermalZones = null)
+        /// <summary>Two 8 GiB modules, the Memory counter, the GPU Engine counters unless left out, and the thermal zones when given.</summary>
+        private static void WriteMachine(object[] hardware, object[] thermalZones = null, bool gpuEngine = true)
         {
             var wmi = new Dictionary<string, object>
             {
@@ -52,6 +52,10 @@ namespace LorveVia.Tests
                     ["pid_90_luid_0x0_0x1_phys_0_eng_5_engtype_Copy"] = new Dictionary<string, float> { ["Utilization Percentage"] = 3 },
                 },
             };
+            if (!gpuEngine)
+            {
+                counters.Remove("GPU Engine");
+            }
             File.WriteAllText(MachinePath, JsonSerializer.Serialize(new { Hardware = hardware, Wmi = wmi, Counters = counters }));
             Environment.SetEnvironmentVariable("STUB_MACHINE", MachinePath);
         }
@@ -75,10 +79,10 @@ namespace LorveVia.Tests
                     Sensor("CPU Package", "Power", 31.5f), Sensor("CPU Core", "Voltage", 1.25f),
                 }),
                 Hardware("Memory", "Test Memory", new[] { Sensor("Memory", "Load", 43.5f), Sensor("Memory Used", "Data", 6.5f), Sensor("Memory Available", "Data", 9.5f) }),
-                // The core temperature is listed before the core clock and load, as a GPU lists them.
-                Hardware("GpuNvidia", "Test GPU", new[]
+                // The core temperature is listed before the core clock and load and the VR SoC fallback, as a GPU lists them.
+                Hardware("GpuAmd", "Test GPU", new[]
                 {
-                    Sensor("GPU Core", "Temperature", 52), Sensor("GPU Core", "Clock", 1830), Sensor("GPU Memory", "Clock", 7500),
+                    Sensor("GPU Core", "Temperature", 52), Sensor("GPU VR SoC", "Temperature", 60), Sensor("GPU Core", "Clock", 1830), Sensor("GPU Memory", "Clock", 7500),
                     Sensor("GPU Core", "Voltage", 0.75f), Sensor("GPU Fan", "Fan", 1450), Sensor("GPU Core", "Load", 37), Sensor("GPU Power", "Load", 45),
                 }),
                 Hardware("Storage", "Test SSD", new[] { Sensor("Temperature", "Temperature", 38), Sensor("Used Space", "Load", 61.5f) }),
@@ -248,7 +252,7 @@ namespace LorveVia.Tests
         }
 
         [Fact]
-        public void MissingThermalZoneClassIsLoggedAndTheRefreshStillFills()
+        public void MissingThermalZoneClassAndGpuEngineCategoryAreLoggedAndTheRefreshStillFills()
         {
             StringWriter log = new StringWriter();
             TextWriter console = Console.Out;
@@ -256,7 +260,9 @@ namespace LorveVia.Tests
             Monitor monitor;
             try
             {
-                monitor = Refreshed(new[] { Board(Sensor("CPU Fan", "Fan", 1000)), Hardware("Cpu", "CPU", new[] { Sensor("CPU Total", "Load", 20) }) });
+                WriteMachine(new[] { Board(Sensor("CPU Fan", "Fan", 1000)), Hardware("Cpu", "CPU", new[] { Sensor("CPU Total", "Load", 20) }) }, gpuEngine: false);
+                monitor = new Monitor();
+                monitor.GetComputerInfo();
             }
             finally
             {
@@ -264,6 +270,7 @@ namespace LorveVia.Tests
             }
 
             Assert.Contains("WMI操作03失败", log.ToString());
+            Assert.Contains("WMI操作01失败", log.ToString());
             Assert.Equal(0, monitor.SetOrGet_Motherboard_Temperature);
             Assert.Equal(1000, monitor.SetOrGet_Cpu_Fan);
             Assert.Equal(20, monitor.SetOrGet_Cpu_Load);
