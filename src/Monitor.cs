@@ -1244,7 +1244,7 @@ namespace LorveVia
         /// Time Stamp Counter Frequency:". For example, ":     2,592 MHz" gives "2,592", which is
         /// then parsed as a float. An empty report, or a line without MHz after the colon, gives 0.
         /// </summary>
-        private float GetFrequencyFormReport(string reportInfo)
+        private float GetFrequencyFromReport(string reportInfo)
         {
             // Estimated Time Stamp Counter Frequency:     2,592 MHz
             float cpuClock = 0;
@@ -1282,7 +1282,7 @@ namespace LorveVia
         /// For example, "Sensor[0].CurrentTemp : 52" gives 52. The last matching line wins, and an
         /// empty report gives 0.
         /// </summary>
-        private int GetTemperatureFormReport(string reportInfo)
+        private int GetTemperatureFromReport(string reportInfo)
         {
 
 
@@ -1324,7 +1324,7 @@ namespace LorveVia
             }
 
             // cpu频率 - Estimated Time Stamp Counter Frequency:     2,592 MHz
-            this.CpuFrequency = this.GetFrequencyFormReport(hardware.GetReport());
+            this.CpuFrequency = this.GetFrequencyFromReport(hardware.GetReport());
 
             // 温度
             var Temp_1 = 0;  //温度1
@@ -1423,7 +1423,7 @@ namespace LorveVia
             // Falls back to parsing the text report when no positive core reading was found.
             if (GpuTemperature <= 0)
             {
-                GpuTemperature = GetTemperatureFormReport(report);
+                GpuTemperature = GetTemperatureFromReport(report);
             }
 
             Console.WriteLine($"{GpuName},{GpuTemperature},{GpuUsage},{GpuVoltage},{GpuFrequency}");
