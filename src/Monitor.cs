@@ -136,7 +136,7 @@ namespace LorveVia
         UpdateVisitor updateVisitor;
         private Computer mComputer;
         private PerformanceCounter counter;
-        private ManagementObjectSearcher searcher2;
+        private ManagementObjectSearcher thermalZoneSearcher;
         private System.Random random;
 
         // ************ 添加 15/4/2025
@@ -160,11 +160,11 @@ namespace LorveVia
             try
             {
                 // 创建一个 ManagementObjectSearcher 对象，用于查询 Win32_PhysicalMemory 类
-                ManagementObjectSearcher searcher2 = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMemory");
+                ManagementObjectSearcher memorySearcher = new ManagementObjectSearcher("SELECT * FROM Win32_PhysicalMemory");
                 ulong memoryTotal = 0;
 
                 // 执行查询
-                foreach (ManagementObject mo in searcher2.Get())
+                foreach (ManagementObject mo in memorySearcher.Get())
                 {
                     // 获取运行内存的总容量（单位：字节）
                     System.Console.WriteLine("运行内存总容量: " + mo["Capacity"] + " 字节");
@@ -220,7 +220,7 @@ namespace LorveVia
                 // This counter and the thermal-zone searcher are kept as fields so that each
                 // refresh reuses them instead of recreating them.
                 counter = new PerformanceCounter("Memory", "Available MBytes");
-                searcher2 = new ManagementObjectSearcher("root\\WMI", "SELECT * FROM MSAcpi_ThermalZoneTemperature");
+                thermalZoneSearcher = new ManagementObjectSearcher("root\\WMI", "SELECT * FROM MSAcpi_ThermalZoneTemperature");
 
             }
             catch (ManagementException e)
@@ -388,7 +388,7 @@ namespace LorveVia
                     bool isGetControllerInfoOk = false;
                     // This WMI query runs only when no motherboard temperature came from the
                     // sensor library. The first thermal zone that has a reading is the one kept.
-                    foreach (ManagementObject queryObj in searcher2.Get())
+                    foreach (ManagementObject queryObj in thermalZoneSearcher.Get())
                     {
                         if (queryObj["CurrentTemperature"] != null)
                         {
