@@ -385,21 +385,21 @@ namespace LorveVia
                 if (SetOrGet_Motherboard_Temperature == 0)
                 {
                     //3/4
-                    bool isGetControllerInfoOk = false;
+                    bool isGetThermalZoneOk = false;
                     // This WMI query runs only when no motherboard temperature came from the
                     // sensor library. The first thermal zone that has a reading is the one kept.
                     foreach (ManagementObject queryObj in thermalZoneSearcher.Get())
                     {
                         if (queryObj["CurrentTemperature"] != null)
                         {
-                            if (!isGetControllerInfoOk)
+                            if (!isGetThermalZoneOk)
                             {
                                 //3/4
                                 // Extract and convert temperature to Celsius - 17/02/2025  ??加273.15，目前底层返回的数值是站在k过来的
                                 float currentTemperatureCelsius = Convert.ToInt32(queryObj["CurrentTemperature"]) / 10.0f - 273.15f;
 
                                 SetOrGet_Motherboard_Temperature = currentTemperatureCelsius;
-                                isGetControllerInfoOk = true;
+                                isGetThermalZoneOk = true;
                             }
                         }
 
