@@ -544,7 +544,7 @@ namespace LorveVia
             // --------------------- 4/2/2025 ---------------------
             foreach (IHardware subhardware in hardware.SubHardware)
             {
-                float tempMotherNum = 0.0f, tempCPUNum = 0.0f, tempChipsetNum = 0.0f, tempTemperatureNum_1 = 0.0f;
+                float tempCPUNum = 0.0f, tempSystemNum = 0.0f, tempChipsetNum = 0.0f, tempTemperatureNum_1 = 0.0f;
                 // Reset for each sub-hardware, so at most one fan per controller is taken in a
                 // pass. A later controller can still overwrite SetOrGet_Cpu_Fan.
                 bool tempCheckIsFanInfoOk = false;
@@ -793,7 +793,7 @@ namespace LorveVia
                             switch (subSensor.SensorType)
                             {
                                 case SensorType.Temperature:
-                                    tempMotherNum = (float)subSensor.Value;
+                                    tempCPUNum = (float)subSensor.Value;
                                     break;
                             }
                             break;
@@ -801,7 +801,7 @@ namespace LorveVia
                             switch (subSensor.SensorType)
                             {
                                 case SensorType.Temperature:
-                                    tempCPUNum = (float)subSensor.Value;
+                                    tempSystemNum = (float)subSensor.Value;
                                     break;
                             }
                             break;
@@ -903,12 +903,12 @@ namespace LorveVia
                 //--如果是第一个
                 if (SetOrGet_Motherboard_Temperature == 0)
                 {
-                    SetOrGet_Motherboard_Temperature = tempMotherNum;
+                    SetOrGet_Motherboard_Temperature = tempCPUNum;
                 }
                 //--如果是第二个
                 if (SetOrGet_Motherboard_Temperature == 0)
                 {
-                    SetOrGet_Motherboard_Temperature = tempCPUNum;
+                    SetOrGet_Motherboard_Temperature = tempSystemNum;
                 }
                 //--如果是第三个
                 if (SetOrGet_Motherboard_Temperature == 0)
