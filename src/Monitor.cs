@@ -930,7 +930,7 @@ namespace LorveVia
             SetOrGet_Cpu_Temperature = 0;
 
             // --------------------- 4/2/2025 ---------------------
-            float tempNum_Average = 0, tempNum_Max = 0,tempNum_Package = 0, tempNum_ccdl = 0;
+            float tempNum_Average = 0, tempNum_Max = 0,tempNum_Package = 0, tempNum_ccd1 = 0;
             foreach (ISensor subSensor in hardware.Sensors)
             {
                 Console.WriteLine($"Get Computer info *CPU, Name:{subSensor.Name}, SensorType:{subSensor.SensorType}, Value:{subSensor.Value}");
@@ -1043,7 +1043,7 @@ namespace LorveVia
                         {
                             // --   --目前是确认的，这里方向就应该是对的
                             case SensorType.Temperature:
-                                tempNum_ccdl = (float)subSensor.Value;
+                                tempNum_ccd1 = (float)subSensor.Value;
                                 break;
                         }
                         break;
@@ -1069,7 +1069,7 @@ namespace LorveVia
             //--如果第四个不符合
             if (SetOrGet_Cpu_Temperature == 0)
             {
-                SetOrGet_Cpu_Temperature = tempNum_ccdl;
+                SetOrGet_Cpu_Temperature = tempNum_ccd1;
             }
         }
 
