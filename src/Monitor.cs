@@ -1376,7 +1376,7 @@ namespace LorveVia
                 }
             }
 
-            // Uses the higher of the two readings. One comes from motherboard sub-hardware sensors
+            // Uses the higher of the two readings. One comes from the CPU's sub-hardware sensors
             // whose name contains "CPU", and the other from CPU Package or Tctl/Tdie. The last
             // matching sensor in each loop wins.
             if(Temp_1 > Temp_2)
