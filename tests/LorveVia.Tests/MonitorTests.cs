@@ -60,9 +60,9 @@ namespace LorveVia.Tests
             Environment.SetEnvironmentVariable("STUB_MACHINE", MachinePath);
         }
 
-        private static Monitor Refreshed(object[] hardware, object[] thermalZones = null)
+        private static Monitor Refreshed(object[] hardware, object[] thermalZones = null, bool gpuEngine = true)
         {
-            WriteMachine(hardware, thermalZones);
+            WriteMachine(hardware, thermalZones, gpuEngine);
             Monitor monitor = new Monitor();
             monitor.GetComputerInfo();
             return monitor;
@@ -260,9 +260,7 @@ namespace LorveVia.Tests
             Monitor monitor;
             try
             {
-                WriteMachine(new[] { Board(Sensor("CPU Fan", "Fan", 1000)), Hardware("Cpu", "CPU", new[] { Sensor("CPU Total", "Load", 20) }) }, gpuEngine: false);
-                monitor = new Monitor();
-                monitor.GetComputerInfo();
+                monitor = Refreshed(new[] { Board(Sensor("CPU Fan", "Fan", 1000)), Hardware("Cpu", "CPU", new[] { Sensor("CPU Total", "Load", 20) }) }, gpuEngine: false);
             }
             finally
             {
